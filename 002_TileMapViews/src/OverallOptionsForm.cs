@@ -4,7 +4,7 @@ namespace TileMapViews
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using TileMap;
+	using TileMapClasses;
 
 	/// <summary>
 	/// Dialog for editing the overall tile map options and the default tile.

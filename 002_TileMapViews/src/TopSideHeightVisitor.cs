@@ -17,8 +17,8 @@ namespace TileMapViews
         public override void Update(Control theControl, object modifier)
         {
             BasicTile tile = (BasicTile)modifier;
-            ((PictureBoxAndCenteredLabel)theControl).PictureBox.Image = this.resourceManager.GetImageResource(tile.TopTexture);
-            ((PictureBoxAndCenteredLabel)theControl).SetAutoLabelImage(this.resourceManager.GetImageResource(tile.SideTexture));
+            ((PictureBoxAndCenteredLabel)theControl).PictureBox.Image = this.theTileResourceManager.GetImageResourceInt(tile.TopTexture);
+            ((PictureBoxAndCenteredLabel)theControl).SetAutoLabelImage(this.theTileResourceManager.GetImageResourceInt(tile.SideTexture));
             ((PictureBoxAndCenteredLabel)theControl).Label.Text = tile.Height.ToString();
         }
     }
