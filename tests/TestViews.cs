@@ -18,8 +18,8 @@ namespace TileMapTests
             : base(creator, visitor, options, mapPath) { }
 
         public Control[,] Tiles { get { return controlTiles; } }
-        public HScrollBar HScroll { get { return hScrollBarTiles; } }
-        public VScrollBar VScroll { get { return vScrollBarTiles; } }
+        public HScrollBar HorizontalBar { get { return hScrollBarTiles; } }
+        public VScrollBar VerticalBar { get { return vScrollBarTiles; } }
         public string UpperLeft { get { return lb_Upper_Left_Position.Text; } }
         public OverallOptionsForm MapOptions { get { return mapOptions; } }
         public BasicTileModifier Panel { get { return (BasicTileModifier)TheVisitorOptionsControl; } }
@@ -99,7 +99,7 @@ namespace TileMapTests
             BasicTile[,] map = view.TheTileMap.BasicTileMap;
             for (int i = 0; i < view.Tiles.GetLength(0); i++)
                 for (int j = 0; j < view.Tiles.GetLength(1); j++)
-                    Assert.Same(Texture(view, map[i + view.HScroll.Value, j + view.VScroll.Value].TopTexture),
+                    Assert.Same(Texture(view, map[i + view.HorizontalBar.Value, j + view.VerticalBar.Value].TopTexture),
                         ((PictureBox)view.Tiles[i, j]).Image);
         }
 

@@ -88,8 +88,8 @@ namespace TileMapTests
         {
             TestView view = Sample.NewView();
             view.Open(Sample.MapFile);
-            Assert.Equal(4, view.HScroll.Maximum);
-            Assert.Equal(2, view.VScroll.Maximum);
+            Assert.Equal(4, view.HorizontalBar.Maximum);
+            Assert.Equal(2, view.VerticalBar.Maximum);
             view.ScrollTo(3, 2);
             Sample.AssertTilesShowCells(view);
             Assert.Equal("Upper Left: 3, 2", view.UpperLeft);
@@ -100,7 +100,7 @@ namespace TileMapTests
         {
             TestView view = Sample.NewView();
             view.NewMap();
-            Assert.Equal(0, view.TheTileMap.BasicTileMap.Length);
+            Assert.Empty(view.TheTileMap.BasicTileMap);
             Assert.True(view.MapOptions.Visible);
             view.MapOptions.Close();
         }
@@ -206,7 +206,7 @@ namespace TileMapTests
             Assert.Equal(-1, map.BasicTileMap[9, 8].ItemID);
             Assert.Equal(0, map.BasicTileMap[7, 7].TopTexture);
             Assert.Equal(5, view.Panel.Nud_Height.Maximum);
-            Assert.Equal(2, view.HScroll.Maximum);
+            Assert.Equal(2, view.HorizontalBar.Maximum);
         }
 
         [Fact]
