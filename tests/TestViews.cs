@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using TileMapClasses;
@@ -101,6 +103,23 @@ namespace TileMapTests
                 for (int j = 0; j < view.Tiles.GetLength(1); j++)
                     Assert.Same(Texture(view, map[i + view.HorizontalBar.Value, j + view.VerticalBar.Value].TopTexture),
                         ((PictureBox)view.Tiles[i, j]).Image);
+        }
+
+        /// <summary>Runs the action, closing each message box it shows; gives back their captions.</summary>
+        public static List<string> ClosingMessageBoxes(Action action)
+        {
+            List<string> captions = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    if (form.Modal) { captions.Add(form.Text); form.Close(); }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return captions;
         }
 
         /// <summary>The colour at the middle of an image, to tell the flat placeholder textures apart.</summary>

@@ -95,6 +95,14 @@ namespace TileMapTests
             string bad = Path.GetTempFileName();
             File.WriteAllText(bad, "abc def\n");
             Assert.Throws<FormatException>(() => map.Load(bad));
+
+            // A file that fails after its first line leaves the loaded map as it was.
+            map.LoadSimpleMap();
+            File.WriteAllText(bad, "3 2 4 1 1\n0 0 0\nx 0 0\n");
+            Assert.Throws<FormatException>(() => map.Load(bad));
+            Assert.Equal(new[] { 8, 8, 10, 0 }, new[] { map.BasicTileMap.GetLength(0), map.BasicTileMap.GetLength(1),
+                map.CeilingHeight, map.WallTexID });
+            Assert.NotNull(map.BasicTileMap[7, 7]);
             File.Delete(bad);
         }
     }

@@ -93,6 +93,14 @@ namespace TileMapTests
             view.ScrollTo(3, 2);
             Sample.AssertTilesShowCells(view);
             Assert.Equal("Upper Left: 3, 2", view.UpperLeft);
+
+            // A rebuild keeps an offset past the new bars' starting range of 100.
+            view.TheTileMap.Resize(120, 10, 10);
+            view.LoadForm();
+            view.ScrollTo(110, 2);
+            Assert.Empty(Sample.ClosingMessageBoxes(view.LoadForm));
+            Assert.Equal(110, view.HorizontalBar.Value);
+            Sample.AssertTilesShowCells(view);
         }
 
         [Fact]
@@ -115,6 +123,13 @@ namespace TileMapTests
             Assert.Equal(3, view.TheTileMap.WallTexID);
             Assert.Equal(Sample.MapFile, view.TheTileMap.LastPathName);
             Sample.AssertTilesShowCells(view);
+
+            // A file that fails to load is reported and does not become the quick save target.
+            string bad = Path.GetTempFileName();
+            File.WriteAllText(bad, "3 2 10 0 0\n0 0 0\nx 0 0\n");
+            Assert.Equal(new[] { "Error opening file" }, Sample.ClosingMessageBoxes(() => view.Open(bad)));
+            Assert.Equal(Sample.MapFile, view.TheTileMap.LastPathName);
+            File.Delete(bad);
         }
 
         [Fact]
@@ -175,6 +190,18 @@ namespace TileMapTests
             PictureBoxAndCenteredLabel labelled = Assert.IsType<PictureBoxAndCenteredLabel>(view.Tiles[1, 1]);
             Assert.Equal("6", labelled.Label.Text);
 
+            // Shrinking and growing the tile scales its label image from the original again.
+            Bitmap halves = new Bitmap(64, 64);
+            using (Graphics g = Graphics.FromImage(halves))
+                g.FillRectangle(Brushes.White, 32, 0, 32, 64);
+            labelled.SetAutoLabelImage(halves);
+            labelled.Size = new Size(10, 10);
+            labelled.Size = new Size(32, 64);
+            Bitmap expected = (Bitmap)halves.GetThumbnailImage(16, 32, null, IntPtr.Zero);
+            Bitmap shown = (Bitmap)labelled.Label.Image;
+            for (int x = 0; x < 16; x++)
+                Assert.Equal(expected.GetPixel(x, 16), shown.GetPixel(x, 16));
+
             Sample.Find<RadioButton>(options, "rb_TopItemtypeItemid").Checked = true;
             Sample.Find<CheckBox>(options, "cb_Button").Checked = true;
             options.Apply();
@@ -207,6 +234,14 @@ namespace TileMapTests
             Assert.Equal(0, map.BasicTileMap[7, 7].TopTexture);
             Assert.Equal(5, view.Panel.Nud_Height.Maximum);
             Assert.Equal(2, view.HorizontalBar.Maximum);
+
+            // Apply with the default tile fields left as loaded keeps the map's default tile.
+            map.DefaultTile.Height = 2; map.DefaultTile.SideTexture = 1;
+            map.DefaultTile.ItemType = 'C'; map.DefaultTile.ItemID = 4;
+            new TestMapOptions(view).Apply();
+            Assert.Equal(new[] { 2, 3, 1, 4 }, new[] { map.DefaultTile.Height, map.DefaultTile.TopTexture,
+                map.DefaultTile.SideTexture, map.DefaultTile.ItemID });
+            Assert.Equal('C', map.DefaultTile.ItemType);
         }
 
         [Fact]

@@ -179,8 +179,12 @@ namespace TileMapClasses
 				throw new Exception("File " + filepath + " Does Not Exist!");
 			}
 
-			// The reader is closed only at the end, so any parse exception leaves the file open.
+			// The reader is closed however the load ends. A file that fails to parse leaves the map
+			// as it was before the load.
 			StreamReader fp = new StreamReader(filepath);
+			BasicTile[,] previousMap = basicMap;
+			int previousCeilingHeight = ceilingHeight, previousWallTexID = wallTexID, previousCeilTexID = ceilTexID;
+			try {
 
 			// First line holds general map info: width, length and 
 			// optional wall height and texture ids...
@@ -239,7 +243,17 @@ namespace TileMapClasses
 				}
 			}
 
-			fp.Close();
+			}
+			catch {
+				basicMap		= previousMap;
+				ceilingHeight	= previousCeilingHeight;
+				wallTexID		= previousWallTexID;
+				ceilTexID		= previousCeilTexID;
+				throw;
+			}
+			finally {
+				fp.Close();
+			}
 		}  // Load(...)
 
 

@@ -102,6 +102,7 @@ namespace TileMapViews
 
 		/// <summary>
 		/// The letter of the chosen item description; with none chosen, the no-item character 0.
+		/// Setting a letter that no description starts with chooses none.
 		/// </summary>
 		public string ItemType
 		{
@@ -110,6 +111,13 @@ namespace TileMapViews
 				if (this.cb_ItemType.SelectedIndex < 0)
 					return ((char)0).ToString();
 				return ((string)this.cb_ItemType.SelectedItem).Substring(0, 1);
+			}
+			set
+			{
+				this.cb_ItemType.SelectedIndex = -1;
+				for (int i = 0; i < this.cb_ItemType.Items.Count; i++)
+					if (((string)this.cb_ItemType.Items[i]).Substring(0, 1) == value)
+						this.cb_ItemType.SelectedIndex = i;
 			}
 		}
 		#endregion

@@ -72,6 +72,15 @@ namespace TileMapViews
 			this.nud_WallTexID.Value = (decimal)this.tmcv.TheTileMap.WallTexID;
 			this.nud_CeilingTexID.Value = (decimal)this.tmcv.TheTileMap.CeilTexID;
 
+			// The default tile editor starts from the map's default tile, so Apply keeps it unless
+			// it is edited. The height goes in after the ceiling has set its maximum, and like the
+			// map's cells it is clamped to that ceiling.
+			this.theBasicTileModifier.Nud_TopTextID.Value = this.tmcv.TheTileMap.DefaultTile.TopTexture;
+			this.theBasicTileModifier.Nud_SideTextID.Value = this.tmcv.TheTileMap.DefaultTile.SideTexture;
+			this.theBasicTileModifier.Nud_Height.Value = Math.Min(this.tmcv.TheTileMap.DefaultTile.Height, this.theBasicTileModifier.Nud_Height.Maximum);
+			this.theBasicTileModifier.ItemType = this.tmcv.TheTileMap.DefaultTile.ItemType.ToString();
+			this.theBasicTileModifier.Nud_ItemID.Value = this.tmcv.TheTileMap.DefaultTile.ItemID;
+
 			// Setting Value raises ValueChanged only on a change, so both previews are loaded
 			// explicitly here. The handlers ignore sender and e.
 			this.nud_CeilingTexID_ValueChanged(null, null);

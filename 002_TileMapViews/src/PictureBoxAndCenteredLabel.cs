@@ -16,6 +16,8 @@ namespace TileMapViews
 		protected System.Windows.Forms.Label centerLabel;
 		protected int posRank0;
 		protected int posRank1;
+		// The image last given to SetAutoLabelImage, which each resize scales from afresh.
+		protected System.Drawing.Image labelSourceImage;
 		
 		/// <summary> 
 		/// Required designer variable.
@@ -90,8 +92,8 @@ namespace TileMapViews
 											this.Height/2 - this.centerLabel.Height /2);
 			if(Label.Image != null)
 			{
-				// Rescales the current label image to the new label size.
-				this.SetAutoLabelImage(Label.Image);
+				// Rescales the original label image to the new label size.
+				this.SetAutoLabelImage(this.labelSourceImage);
 			}
 		}
 
@@ -99,8 +101,11 @@ namespace TileMapViews
 		{
 			if(i != null)
 			{
-				// Builds a new scaled image. The abort callback is null, so the pointer argument
-				// is just zero.
+				// Builds a new scaled image and releases the one it replaces. The abort callback is
+				// null, so the pointer argument is just zero.
+				this.labelSourceImage = i;
+				if (Label.Image != null)
+					Label.Image.Dispose();
 				Label.Image = i.GetThumbnailImage(Label.Width, Label.Height, null, new System.IntPtr());
 			}
 		}

@@ -10,8 +10,8 @@ namespace TileMapViews
 
         public PictureBoxVisitorBasicTile()
         {
-            optionsControl = new BasicTileModifier(this.resourceManager);
             this.resourceManager = new TileResourceManager();
+            optionsControl = new BasicTileModifier(this.resourceManager);
         }
 
         /// <summary>

@@ -204,9 +204,6 @@ namespace TileMapViews
                 vScrollBarTiles.LargeChange = 1;
                 vScrollBarTiles.Minimum = 0;
 
-                // Lowering Maximum afterwards pulls Value down with it, so a kept offset never
-                // exceeds the range of a smaller map.
-                vScrollBarTiles.Value   = prevVPOS;
 
                     // Maximum is the highest top-row offset: map rows minus visible rows. For
                     // example, 20 rows with 8 shown gives 12, so the view can show rows 12 to 19.
@@ -220,7 +217,9 @@ namespace TileMapViews
                     // that cannot scroll.
                     if (vScrollBarTiles.Minimum < 0)
                         vScrollBarTiles.Minimum = 0;
-                
+                // The kept offset is set once the range is final, so it never exceeds the range
+                // of a smaller map.
+                vScrollBarTiles.Value   = Math.Min(prevVPOS, vScrollBarTiles.Maximum);
                 
                 // Scroll fires only on user interaction, not when Value is set in code, so
                 // LoadForm ends by calling UpdateView.
@@ -246,15 +245,13 @@ namespace TileMapViews
                 hScrollBarTiles.Minimum = 0;
 
 
-                hScrollBarTiles.Value = prevHPOS;
-
                     // Same rule as the vertical bar, using map columns and tiles per screen
                     // across.
                     hScrollBarTiles.Maximum = theTileMap.BasicTileMap.GetLength(0) - tilesXPerScreen;
                     hScrollBarTiles.Maximum += hScrollBarTiles.LargeChange - 1; // account for size of window view being larger than minimum
                     if (hScrollBarTiles.Minimum < 0)
                         hScrollBarTiles.Minimum = 0;
-                
+                hScrollBarTiles.Value = Math.Min(prevHPOS, hScrollBarTiles.Maximum);
                 
                 hScrollBarTiles.Scroll += new ScrollEventHandler(TileScrollH);
                 
@@ -307,7 +304,7 @@ namespace TileMapViews
                 catch(Exception)
                 {
                     // Any exception while building the view lands here. The tiles and bars built
-                    // so far are disposed and the user is told.
+                    // so far are disposed, the user is told, and the view is not filled.
                     if (controlTiles != null)
                     {
                         foreach (Control pb in controlTiles)
@@ -325,6 +322,7 @@ namespace TileMapViews
                     MessageBox.Show(
                         "Error loading View: try less expensive tile options (ie - less tiles per screen)",
                         "Memory Error");
+                    return;
                 }
 
                 // Fills the tiles from the map at the kept scroll offsets.
@@ -548,13 +546,13 @@ namespace TileMapViews
 
                 this.mapOptions = new OverallOptionsForm(this);
 
+                this.theTileMap.LastPathName = ofd_OpenFile.FileName;
+                this.mi_SaveQuick.Text = "Save Quick: " + this.theTileMap.LastPathName;
             }
             catch (Exception exc)
             {
                 MessageBox.Show(exc.Message.ToString(), "Error opening file");
             }
-            this.theTileMap.LastPathName = ofd_OpenFile.FileName;
-            this.mi_SaveQuick.Text = "Save Quick: " + this.theTileMap.LastPathName;
             // The grid is rebuilt because the loaded map may have other dimensions.
             this.LoadForm();
         }
@@ -584,8 +582,9 @@ namespace TileMapViews
         {
             try
             {
-                // Without a remembered path, this falls back to the Save As dialog.
-                if (theTileMap.LastPathName == null || theTileMap.LastPathName == "")
+                // Without a remembered file, such as the map folder it starts with, this falls back
+                // to the Save As dialog.
+                if (theTileMap.LastPathName == null || theTileMap.LastPathName == "" || Directory.Exists(theTileMap.LastPathName))
                 {
                     mi_Save_Click(null, null);
                 }
@@ -700,6 +699,7 @@ namespace TileMapViews
 			r.ReadLine();
             
             string mapPathName = r.ReadLine();
+            r.Close();
 			
 			
 			// Arguments are built before the constructor runs, so the modifier gets its paths

@@ -485,6 +485,11 @@ namespace TileMapViews{
 		}
 		
 		protected void bt_Cancel_Click(object sender, System.EventArgs e){
+			// Discarded sizes go back to the view's, so a later Apply does not pick them up.
+			nud_TilesXPerScreen.Value = tmcv.TilesXPerScreen;
+			nud_TilesZPerScreen.Value = tmcv.TilesZPerScreen;
+			nud_TileWidth.Value = tmcv.TileWidth;
+			nud_TileLength.Value = tmcv.TileLength;
 			this.Hide();
 		}
 		

@@ -31,6 +31,9 @@ namespace TileMapViews
             // The modifier must be a BasicTile and the control a Button, or the casts throw
             // InvalidCastException.
             BasicTile theTileStorage = (BasicTile)modifier;
+            // The thumbnails from the last update are released once the new ones are set.
+            Image oldBackgroundImage = ((Button)theControl).BackgroundImage;
+            Image oldImage = ((Button)theControl).Image;
             
             ((Button)theControl).BackgroundImage = theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
             ((Button)theControl).BackgroundImage = ((Button)theControl).BackgroundImage.GetThumbnailImage(((Button)theControl).Size.Width, ((Button)theControl).Size.Height, null, new System.IntPtr());
@@ -52,6 +55,10 @@ namespace TileMapViews
                 ((Button)theControl).Image = null;
                 ((Button)theControl).Text = "";
             }     
+            if (oldBackgroundImage != null)
+                oldBackgroundImage.Dispose();
+            if (oldImage != null)
+                oldImage.Dispose();
         }
     }
 }

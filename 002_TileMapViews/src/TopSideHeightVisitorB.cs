@@ -34,6 +34,9 @@ namespace TileMapViews
         {
             // The modifier must be a BasicTile and the control a Button, or the casts throw.
             BasicTile theTileStorage = (BasicTile)modifier;
+            // The thumbnails from the last update are released once the new ones are set.
+            Image oldBackgroundImage = ((Button)theControl).BackgroundImage;
+            Image oldImage = ((Button)theControl).Image;
             
             ((Button)theControl).BackgroundImage = b_Reversed ? theTileResourceManager.GetImageResourceInt(theTileStorage.SideTexture) : 
                 theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
@@ -47,6 +50,10 @@ namespace TileMapViews
             ((Button)theControl).Font = theFont;
             ((Button)theControl).ForeColor = theColor;
             ((Button)theControl).Text = theTileStorage.Height.ToString();
+            if (oldBackgroundImage != null)
+                oldBackgroundImage.Dispose();
+            if (oldImage != null)
+                oldImage.Dispose();
         }
     }
 }

@@ -23,9 +23,13 @@ namespace TileMapViews
             // The modifier must be a BasicTile and the control a Button. The thumbnail is made at
             // the button's current size, so it must be redrawn when the button is resized.
             BasicTile theTileStorage = (BasicTile)modifier;
+            // The thumbnail from the last update is released once the new one is set.
+            System.Drawing.Image oldBackgroundImage = ((Button)theControl).BackgroundImage;
 
             ((Button)theControl).BackgroundImage = theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
             ((Button)theControl).BackgroundImage = ((Button)theControl).BackgroundImage.GetThumbnailImage(((Button)theControl).Size.Width, ((Button)theControl).Size.Height, null, new System.IntPtr());
+            if (oldBackgroundImage != null)
+                oldBackgroundImage.Dispose();
         }
     }
 }
