@@ -71,9 +71,9 @@ namespace TileMapTests
         static string FindDataFolder()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "002_TileMapViews", "data")))
+            while (!Directory.Exists(Path.Combine(dir.FullName, "TileMapViews", "data")))
                 dir = dir.Parent;
-            return Path.Combine(dir.FullName, "002_TileMapViews", "data");
+            return Path.Combine(dir.FullName, "TileMapViews", "data");
         }
 
         /// <summary>Builds the main window as Main does, from the sample mapfolders.cfg.</summary>
