@@ -678,19 +678,19 @@ namespace TileMapViews
 			StreamReader r = new StreamReader(mapFoldersString);
 				//skip stuff
 			r.ReadLine(); 
-			string option1 = r.ReadLine(); //avail map options
+			string itemPath = r.ReadLine(); //item image folder
 			r.ReadLine(); 
 			r.ReadLine();
 			
-            string architecture1 = r.ReadLine(); //player architecture
+            string texturePath = r.ReadLine(); //texture folder
             r.ReadLine();
             r.ReadLine();
 
-            string architecture2 = r.ReadLine(); // additional architecture types			
+            string extension = r.ReadLine(); // image file extension			
             r.ReadLine();
             r.ReadLine();
             
-            string floor1 = r.ReadLine(); //floor texture
+            string floorTexture = r.ReadLine(); //floor texture
 			r.ReadLine();
             r.ReadLine();
             
@@ -709,10 +709,10 @@ namespace TileMapViews
                     new PictureBoxCreator(),
                     new TopVisitorPB(false, true, false, false),
                     new BasicTileModifier(
-                        option1,
-                        architecture1,
-                        architecture2,
-                        floor1,
+                        itemPath,
+                        texturePath,
+                        extension,
+                        floorTexture,
                         optionsPath ),
                     mapPathName));
         }
