@@ -66,11 +66,11 @@ namespace TileMapViews
 			// The ValueChanged handlers use theBasicTileModifier, so it must exist before these
 			// values are set. Any value above the Maximum (10000 here, 32000 for the texture IDs)
 			// or below zero makes NumericUpDown throw.
-			this.nud_CeilingHeight.Value = (decimal)tmcv.TheTileMap.CeilingHeight;
-			this.nud_Width.Value = (decimal)this.tmcv.TheTileMap.BasicTileMap.GetLength(0);
-			this.nud_Length.Value = (decimal)this.tmcv.TheTileMap.BasicTileMap.GetLength(1);
-			this.nud_WallTexID.Value = (decimal)this.tmcv.TheTileMap.WallTexID;
-			this.nud_CeilingTexID.Value = (decimal)this.tmcv.TheTileMap.CeilTexID;
+			this.nud_CeilingHeight.Value = tmcv.TheTileMap.CeilingHeight;
+			this.nud_Width.Value = this.tmcv.TheTileMap.BasicTileMap.GetLength(0);
+			this.nud_Length.Value = this.tmcv.TheTileMap.BasicTileMap.GetLength(1);
+			this.nud_WallTexID.Value = this.tmcv.TheTileMap.WallTexID;
+			this.nud_CeilingTexID.Value = this.tmcv.TheTileMap.CeilTexID;
 
 			// The default tile editor starts from the map's default tile, so Apply keeps it unless
 			// it is edited. The height goes in after the ceiling has set its maximum, and like the

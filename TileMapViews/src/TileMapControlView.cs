@@ -188,8 +188,8 @@ namespace TileMapViews
                 
                 // The area is sized for the full view even when the map is smaller, e.g. 8 tiles
                 // of 64 pixels gives 512.
-                prevPBSizeWidth += (int)(this.tilesXPerScreen * this.tileWidth);
-                prevPBSizeHeight += (int)(this.tilesZPerScreen * this.tileLength);
+                prevPBSizeWidth += this.tilesXPerScreen * this.tileWidth;
+                prevPBSizeHeight += this.tilesZPerScreen * this.tileLength;
 
 
                 //

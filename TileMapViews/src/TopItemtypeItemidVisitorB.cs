@@ -32,11 +32,11 @@ namespace TileMapViews
             // InvalidCastException.
             BasicTile theTileStorage = (BasicTile)modifier;
             // The thumbnails from the last update are released once the new ones are set.
-            Image oldBackgroundImage = ((Button)theControl).BackgroundImage;
+            Image oldBackgroundImage = theControl.BackgroundImage;
             Image oldImage = ((Button)theControl).Image;
             
-            ((Button)theControl).BackgroundImage = theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
-            ((Button)theControl).BackgroundImage = ((Button)theControl).BackgroundImage.GetThumbnailImage(((Button)theControl).Size.Width, ((Button)theControl).Size.Height, null, new System.IntPtr());
+            theControl.BackgroundImage = theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
+            theControl.BackgroundImage = theControl.BackgroundImage.GetThumbnailImage(theControl.Size.Width, theControl.Size.Height, null, new System.IntPtr());
             
             ((Button)theControl).Image = theItemResourceManager.GetImageResourceChar(theTileStorage.ItemType);
             // The item icon can be null, so it is only shrunk when present. For a 64x48 button it
@@ -44,16 +44,16 @@ namespace TileMapViews
             if (((Button)theControl).Image != null) 
                 ((Button)theControl).Image = ((Button)theControl).Image.GetThumbnailImage(theControl.Size.Width / 2, theControl.Size.Height / 2, null, new System.IntPtr());
             
-            ((Button)theControl).Font = theFont;
-            ((Button)theControl).ForeColor = theColor;
-            ((Button)theControl).Text = theTileStorage.ItemID.ToString();
+            theControl.Font = theFont;
+            theControl.ForeColor = theColor;
+            theControl.Text = theTileStorage.ItemID.ToString();
 
             // A negative item number means the tile has no item, so the icon and number set above
             // are cleared. This must stay after them or they would reappear.
             if (theTileStorage.ItemID < 0)
             {
                 ((Button)theControl).Image = null;
-                ((Button)theControl).Text = "";
+                theControl.Text = "";
             }     
             if (oldBackgroundImage != null)
                 oldBackgroundImage.Dispose();

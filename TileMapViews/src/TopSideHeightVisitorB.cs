@@ -35,21 +35,21 @@ namespace TileMapViews
             // The modifier must be a BasicTile and the control a Button, or the casts throw.
             BasicTile theTileStorage = (BasicTile)modifier;
             // The thumbnails from the last update are released once the new ones are set.
-            Image oldBackgroundImage = ((Button)theControl).BackgroundImage;
+            Image oldBackgroundImage = theControl.BackgroundImage;
             Image oldImage = ((Button)theControl).Image;
             
-            ((Button)theControl).BackgroundImage = b_Reversed ? theTileResourceManager.GetImageResourceInt(theTileStorage.SideTexture) : 
+            theControl.BackgroundImage = b_Reversed ? theTileResourceManager.GetImageResourceInt(theTileStorage.SideTexture) : 
                 theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
-            ((Button)theControl).BackgroundImage = ((Button)theControl).BackgroundImage.GetThumbnailImage(((Button)theControl).Size.Width, ((Button)theControl).Size.Height, null, new System.IntPtr());
+            theControl.BackgroundImage = theControl.BackgroundImage.GetThumbnailImage(theControl.Size.Width, theControl.Size.Height, null, new System.IntPtr());
 
-            ((Button)theControl).Image = b_Reversed ? theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture).GetThumbnailImage(((Button)theControl).Size.Width / 2,
-                ((Button)theControl).Size.Height / 2, null, new System.IntPtr()) :
+            ((Button)theControl).Image = b_Reversed ? theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture).GetThumbnailImage(theControl.Size.Width / 2,
+                theControl.Size.Height / 2, null, new System.IntPtr()) :
                 theTileResourceManager.GetImageResourceInt(theTileStorage.SideTexture);
             ((Button)theControl).Image = ((Button)theControl).Image.GetThumbnailImage(theControl.Size.Width / 2, theControl.Size.Height / 2, null, new System.IntPtr());
             
-            ((Button)theControl).Font = theFont;
-            ((Button)theControl).ForeColor = theColor;
-            ((Button)theControl).Text = theTileStorage.Height.ToString();
+            theControl.Font = theFont;
+            theControl.ForeColor = theColor;
+            theControl.Text = theTileStorage.Height.ToString();
             if (oldBackgroundImage != null)
                 oldBackgroundImage.Dispose();
             if (oldImage != null)

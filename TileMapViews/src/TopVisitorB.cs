@@ -24,10 +24,10 @@ namespace TileMapViews
             // the button's current size, so it must be redrawn when the button is resized.
             BasicTile theTileStorage = (BasicTile)modifier;
             // The thumbnail from the last update is released once the new one is set.
-            System.Drawing.Image oldBackgroundImage = ((Button)theControl).BackgroundImage;
+            System.Drawing.Image oldBackgroundImage = theControl.BackgroundImage;
 
-            ((Button)theControl).BackgroundImage = theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
-            ((Button)theControl).BackgroundImage = ((Button)theControl).BackgroundImage.GetThumbnailImage(((Button)theControl).Size.Width, ((Button)theControl).Size.Height, null, new System.IntPtr());
+            theControl.BackgroundImage = theTileResourceManager.GetImageResourceInt(theTileStorage.TopTexture);
+            theControl.BackgroundImage = theControl.BackgroundImage.GetThumbnailImage(theControl.Size.Width, theControl.Size.Height, null, new System.IntPtr());
             if (oldBackgroundImage != null)
                 oldBackgroundImage.Dispose();
         }
