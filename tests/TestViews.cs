@@ -38,7 +38,7 @@ namespace TileMapTests
             TileScrollH(hScrollBarTiles, null);
         }
         public void Open(string file) { ofd_OpenFile.FileName = file; OpenFileOK(null, null); }
-        public void SaveAs(string file) { ofd_SaveFile.FileName = file; SaveFileOK(null, null); }
+        public void SaveAs(string file) { sfd_SaveFile.FileName = file; SaveFileOK(null, null); }
         public void SaveQuickly() { SaveQuick(null, null); }
         public void NewMap() { mi_New_Click(null, null); }
         public void Exit() { mi_Exit_Click(null, null); }

@@ -13,7 +13,7 @@ namespace TileMapViews
 	{
 		#region Data Members
 		protected System.Windows.Forms.Label lb_WallTexID;
-		protected System.Windows.Forms.Label label1;
+		protected System.Windows.Forms.Label lb_CeilingTexID;
 		protected System.Windows.Forms.NumericUpDown nud_WallTexID;
 		protected System.Windows.Forms.NumericUpDown nud_CeilingTexID;
 		protected TileMapControlView tmcv;
@@ -119,7 +119,7 @@ namespace TileMapViews
 			this.components = new System.ComponentModel.Container();
 			this.lb_CeilingHeight = new System.Windows.Forms.Label();
 			this.lb_WallTexID = new System.Windows.Forms.Label();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lb_CeilingTexID = new System.Windows.Forms.Label();
 			this.nud_CeilingHeight = new System.Windows.Forms.NumericUpDown();
 			this.nud_WallTexID = new System.Windows.Forms.NumericUpDown();
 			this.nud_CeilingTexID = new System.Windows.Forms.NumericUpDown();
@@ -164,14 +164,14 @@ namespace TileMapViews
 			this.lb_WallTexID.TabIndex = 2;
 			this.lb_WallTexID.Text = "Wall Texture:";
 			// 
-			// label1
+			// lb_CeilingTexID
 			// 
-			this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.label1.Location = new System.Drawing.Point(16, 112);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(112, 23);
-			this.label1.TabIndex = 3;
-			this.label1.Text = "Ceiling Texture:";
+			this.lb_CeilingTexID.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.lb_CeilingTexID.Location = new System.Drawing.Point(16, 112);
+			this.lb_CeilingTexID.Name = "lb_CeilingTexID";
+			this.lb_CeilingTexID.Size = new System.Drawing.Size(112, 23);
+			this.lb_CeilingTexID.TabIndex = 3;
+			this.lb_CeilingTexID.Text = "Ceiling Texture:";
 			// 
 			// nud_CeilingHeight
 			// 
@@ -231,7 +231,7 @@ namespace TileMapViews
 			// gb_Textures
 			// 
 			this.gb_Textures.Controls.AddRange(new System.Windows.Forms.Control[] {
-																					  this.label1,
+																					  this.lb_CeilingTexID,
 																					  this.lb_WallTexID,
 																					  this.pb_WallTex,
 																					  this.nud_CeilingTexID,

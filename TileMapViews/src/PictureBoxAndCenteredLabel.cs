@@ -112,7 +112,7 @@ namespace TileMapViews
 
 
 
-		#region IArrayPos2d
+		#region IArrayPos2D
 		public int GetArrayPosRank0()
 		{
 			return this.posRank0;

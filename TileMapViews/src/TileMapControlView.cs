@@ -22,7 +22,7 @@ namespace TileMapViews
         protected MenuItem mi_OverallMapOptions;
         protected MenuItem mi_SwapTextures;
         protected OpenFileDialog ofd_OpenFile;
-        protected SaveFileDialog ofd_SaveFile;
+        protected SaveFileDialog sfd_SaveFile;
         private bool b_Touching = false;
         protected TileViewOptionsSetter viewOptions;
         protected OverallOptionsForm mapOptions;
@@ -120,9 +120,9 @@ namespace TileMapViews
             ofd_OpenFile.FileOk += new System.ComponentModel.CancelEventHandler(OpenFileOK);
             ofd_OpenFile.InitialDirectory = MapPath;
 
-            ofd_SaveFile = new SaveFileDialog();
-            ofd_SaveFile.FileOk += new System.ComponentModel.CancelEventHandler(this.SaveFileOK);
-            ofd_SaveFile.InitialDirectory = MapPath;
+            sfd_SaveFile = new SaveFileDialog();
+            sfd_SaveFile.FileOk += new System.ComponentModel.CancelEventHandler(this.SaveFileOK);
+            sfd_SaveFile.InitialDirectory = MapPath;
 
             // Created once here and reused by every LoadForm, unlike the tiles and scrollbars.
             this.lb_Upper_Left_Position = new System.Windows.Forms.Label();
@@ -559,15 +559,15 @@ namespace TileMapViews
         
         protected void mi_Save_Click(object sender, System.EventArgs e)
         {
-            ofd_SaveFile.ShowDialog();
+            sfd_SaveFile.ShowDialog();
         }
 
         protected void SaveFileOK(object sender, CancelEventArgs e)
         {
             try
             {
-                theTileMap.Save(ofd_SaveFile.FileName);
-                theTileMap.LastPathName = ofd_SaveFile.FileName;
+                theTileMap.Save(sfd_SaveFile.FileName);
+                theTileMap.LastPathName = sfd_SaveFile.FileName;
                 
                 this.mi_SaveQuick.Text = "Save Quick: " + this.theTileMap.LastPathName;            
             }

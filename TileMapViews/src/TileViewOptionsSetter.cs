@@ -13,7 +13,7 @@ namespace TileMapViews{
 		
 		protected System.Windows.Forms.Button bt_Cancel;
 		
-		protected System.Windows.Forms.ToolTip tt_bt_OK;
+		protected System.Windows.Forms.ToolTip tt_bt_Apply;
 
 		protected System.Windows.Forms.GroupBox gb_TileViewType;
 		
@@ -66,7 +66,7 @@ namespace TileMapViews{
 			
 			nud_TilesXPerScreen.Focus();
 			tt_bt_Cancel.SetToolTip(bt_Cancel, "Press Esc to exit");
-			tt_bt_OK.SetToolTip(bt_Apply,  "Press Enter to apply changes");
+			tt_bt_Apply.SetToolTip(bt_Apply,  "Press Enter to apply changes");
 		}
 		
 		/// <summary>
@@ -84,7 +84,7 @@ namespace TileMapViews{
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
 			this.bt_Cancel = new System.Windows.Forms.Button();
-			this.tt_bt_OK = new System.Windows.Forms.ToolTip(this.components);
+			this.tt_bt_Apply = new System.Windows.Forms.ToolTip(this.components);
 			this.gb_TileViewType = new System.Windows.Forms.GroupBox();
 			this.cb_Reverse = new System.Windows.Forms.CheckBox();
 			this.cb_Button = new System.Windows.Forms.CheckBox();
@@ -254,7 +254,7 @@ namespace TileMapViews{
 			this.bt_Apply.TabIndex = 23;
 			this.bt_Apply.TabStop = false;
 			this.bt_Apply.Text = "Apply";
-			this.tt_bt_OK.SetToolTip(this.bt_Apply, "Press Enter to apply changes");
+			this.tt_bt_Apply.SetToolTip(this.bt_Apply, "Press Enter to apply changes");
 			this.bt_Apply.Click += new System.EventHandler(this.bt_Apply_Click);
 			
 			// nud_TileLength
